@@ -1,0 +1,74 @@
+using UnityEngine;
+
+/// <summary>
+/// Ground-checked character controller: right arrow walks forward, space jumps, but only while
+/// standing on something.
+/// </summary>
+public class Behavior : MonoBehaviour
+{
+    public float speed = 1f;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        // Input is ignored in the air, so movement and jump flags only change while grounded.
+        if (CheckForGround())
+        {
+            this.GetComponent<Animator>().SetBool("airSpace", false); // anim saut
+
+            //  déplacement
+
+            if (Input.GetKey(KeyCode.RightArrow))
+            {
+                // Scaling a velocity by deltaTime makes the walking speed depend on frame rate;
+                // speed 1 at 60 fps gives about 0.017 units per second.
+                this.GetComponent<Rigidbody>().velocity = this.transform.forward * Time.deltaTime * this.speed; // déplacement personnage
+
+                this.GetComponent<Animator>().SetBool("moving", true); // anim marche
+            }
+            else
+            {
+                // Zeroing velocity here also cancels any horizontal drift the moment the key is
+                // released.
+                this.GetComponent<Rigidbody>().velocity = Vector3.zero;
+                this.GetComponent<Animator>().SetBool("moving", false);
+            }
+
+            // saut
+
+            bool jump = Input.GetKeyDown(KeyCode.Space);
+
+            if (jump)
+            {
+                // A single frame of upward force; with speed 1 at 60 fps this is roughly 1.7 units
+                // of force.
+                this.GetComponent<Rigidbody>().AddForce(Vector3.up * this.speed * Time.deltaTime * 100);
+                this.GetComponent<Animator>().SetBool("jump", true);
+            }
+            else
+            {
+                this.GetComponent<Animator>().SetBool("jump", false);
+            }
+        }
+        else // reste en l'air
+        {
+            this.GetComponent<Animator>().SetBool("airSpace",true);
+        }
+        
+    }
+
+    private bool CheckForGround()
+    {
+        Debug.DrawLine(this.transform.position, this.transform.position - Vector3.up * 0.25f);
+
+        // The ray reaches 0.25 units down the local up axis, so a tilted body probes at an angle
+        // while the debug line stays vertical.
+        return Physics.Raycast(this.transform.position, -this.transform.up, 0.25f);
+    }
+}
