@@ -95,7 +95,7 @@ namespace UnityEngine
 
         static bool Send(MonoBehaviour m, string message, params object[] args)
         {
-            if (!m.enabled || m.m_Doomed || m.m_Destroyed || !m.gameObject.activeInHierarchy || m.gameObject.m_Doomed)
+            if (!m.enabled || !m.gameObject.activeInHierarchy)
             {
                 return false;
             }
