@@ -26,17 +26,16 @@ public class Behavior : MonoBehaviour
 
             if (Input.GetKey(KeyCode.RightArrow))
             {
-                // Scaling a velocity by deltaTime makes the walking speed depend on frame rate;
-                // speed 1 at 60 fps gives about 0.017 units per second.
-                this.GetComponent<Rigidbody>().velocity = this.transform.forward * Time.deltaTime * this.speed; // déplacement personnage
+                // The vertical part is kept, so a jump is not cut short while the ray still meets the ground.
+                this.GetComponent<Rigidbody>().velocity = this.transform.forward * this.speed + Vector3.up * this.GetComponent<Rigidbody>().velocity.y; // déplacement personnage
 
                 this.GetComponent<Animator>().SetBool("moving", true); // anim marche
             }
             else
             {
-                // Zeroing velocity here also cancels any horizontal drift the moment the key is
-                // released.
-                this.GetComponent<Rigidbody>().velocity = Vector3.zero;
+                // Zeroing the horizontal velocity here also cancels any drift the moment the key is
+                // released; the vertical part is kept for the same reason as above.
+                this.GetComponent<Rigidbody>().velocity = Vector3.up * this.GetComponent<Rigidbody>().velocity.y;
                 this.GetComponent<Animator>().SetBool("moving", false);
             }
 
@@ -46,9 +45,9 @@ public class Behavior : MonoBehaviour
 
             if (jump)
             {
-                // A single frame of upward force; with speed 1 at 60 fps this is roughly 1.7 units
-                // of force.
-                this.GetComponent<Rigidbody>().AddForce(Vector3.up * this.speed * Time.deltaTime * 100);
+                // A single physics step of upward force: with speed 1 and a mass of 1 it takes off at
+                // 2 units per second.
+                this.GetComponent<Rigidbody>().AddForce(Vector3.up * this.speed * 100);
                 this.GetComponent<Animator>().SetBool("jump", true);
             }
             else

@@ -20,7 +20,7 @@ public class CraneDoor : MonoBehaviour
         float timer = 0;
         while (timer < duration)
         {
-            this.transform.position = Vector3.Slerp(startPosition, startPosition + (Vector3.up * 2), timer / duration);
+            this.transform.position = Vector3.Lerp(startPosition, startPosition + (Vector3.up * 2), timer / duration);
             yield return 0;
             // The timer is advanced after the yield, so the first frame uses t = 0.
             timer += Time.deltaTime;

@@ -32,6 +32,11 @@ public class QuestionShower : MonoBehaviour
         {
             m_AnswerTab[i].text = newQuestion.m_ReponseAnswer[i].text;
         }
+        // A label with no answer in this question is hidden, so no stale answer can be clicked.
+        for (int i = 0; i < m_AnswerTab.Length; i++)
+        {
+            m_AnswerTab[i].gameObject.SetActive(i < newQuestion.m_ReponseAnswer.Length);
+        }
 
         m_CurrentQuestion = newQuestion;
     }

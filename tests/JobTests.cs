@@ -194,12 +194,11 @@ public class JobTests : PlayTest
         Input.Hold(KeyCode.Space, true);
         Engine.Frame();
         Assert.True(animator.GetBool("moving") && animator.GetBool("jump") && !animator.GetBool("airSpace"));
-        Assert.Equal(0.02f, body.GetComponent<Rigidbody>().velocity.z, 3);
+        Assert.Equal(1, body.GetComponent<Rigidbody>().velocity.z, 3);
         Engine.Frame();
         Assert.False(animator.GetBool("jump"));
-        floor.SetActive(false);
-        Engine.Frame();
-        Assert.True(animator.GetBool("airSpace"));
+        Scene.Wait(0.2f);
+        Assert.True(animator.GetBool("airSpace") && body.transform.position.y > 0.75f);
     }
 
     [Fact]

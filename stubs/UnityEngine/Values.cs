@@ -38,20 +38,6 @@ namespace UnityEngine
             return a + (b - a) * Mathf.Clamp01(t);
         }
 
-        // Turns the direction and scales the length linearly.
-        public static Vector3 Slerp(Vector3 a, Vector3 b, float t)
-        {
-            t = Mathf.Clamp01(t);
-            float lengthA = a.magnitude, lengthB = b.magnitude;
-            float angle = lengthA * lengthB == 0 ? 0 : (float)Math.Acos(Math.Clamp(Dot(a, b) / (lengthA * lengthB), -1f, 1f));
-            if (angle < 1e-4f)
-            {
-                return Lerp(a, b, t);
-            }
-            Vector3 direction = (a / lengthA * (float)Math.Sin((1 - t) * angle) + b / lengthB * (float)Math.Sin(t * angle)) / (float)Math.Sin(angle);
-            return direction * (lengthA + (lengthB - lengthA) * t);
-        }
-
         public override string ToString()
         {
             return string.Format(CultureInfo.InvariantCulture, "({0:F2}, {1:F2}, {2:F2})", x, y, z);
