@@ -26,7 +26,8 @@ public class Behavior : MonoBehaviour
 
             if (Input.GetKey(KeyCode.RightArrow))
             {
-                // The vertical part is kept, so a jump is not cut short while the ray still meets the ground.
+                // The vertical part is kept, so a jump is not cut short while the ground ray still
+                // meets the floor.
                 this.GetComponent<Rigidbody>().velocity = this.transform.forward * this.speed + Vector3.up * this.GetComponent<Rigidbody>().velocity.y; // déplacement personnage
 
                 this.GetComponent<Animator>().SetBool("moving", true); // anim marche
