@@ -21,10 +21,10 @@ public class Fruit : MonoBehaviour
     void OnTriggerEnter(Collider other)
     {
 
-        Robot_Lvl1 isRobot = other.GetComponent<Robot_Lvl1>();
-        if (isRobot != null)
+        Robot_Lvl1 robot = other.GetComponent<Robot_Lvl1>();
+        if (robot != null)
         {
-            isRobot.Action(this);
+            robot.Action(this);
         }
     }
 }

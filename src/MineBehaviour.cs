@@ -21,10 +21,10 @@ public class MineBehaviour : MonoBehaviour
     void OnTriggerEnter(Collider collider)
     {
 
-        Robot_Lvl1 isRobot = collider.GetComponent<Robot_Lvl1>();
-        if (isRobot != null)
+        Robot_Lvl1 robot = collider.GetComponent<Robot_Lvl1>();
+        if (robot != null)
         {
-            isRobot.Death(this);
+            robot.Death(this);
         }
 
         // Walls are recognised by their spawned clone name, so renaming the prefab stops mines
