@@ -116,9 +116,9 @@ public class Robot_Lvl1 : MonoBehaviour
                 if (Physics.Raycast(ray, out rayhit, 100, Sol))
                 {
                     Target.position = new Vector3(rayhit.point.x, transform.position.y, rayhit.point.z);
-                    Vector3 Lo = Target.position;
-                    Lo.y = transform.position.y;
-                    Target.position = Lo;
+                    Vector3 targetPosition = Target.position;
+                    targetPosition.y = transform.position.y;
+                    Target.position = targetPosition;
 
                     // je l'oriente vers le point cliqué
                     Quaternion baseRotation = transform.rotation;
